@@ -14,7 +14,7 @@ public class ItemInShop : MonoBehaviour {
 	int Gold;                //Luu tru so tien trong file luu    
 	GameObject BuyBtn, PriceText;
 	GameObject Selected;
-	Button ItemWrapper;
+	UnityEngine.UI.Button ItemWrapper;
 	// Use this for initialization
 	void Start () {
 		storeController = FindObjectOfType(typeof(StoreController)) as StoreController;
@@ -37,7 +37,7 @@ public class ItemInShop : MonoBehaviour {
 		BuyBtn = transform.Find("BuyBtn").gameObject;
 		PriceText = transform.Find("BuyBtn/Text").gameObject;
 		Selected = transform.Find("Selected").gameObject;
-		ItemWrapper = gameObject.GetComponent<Button>();
+		ItemWrapper = gameObject.GetComponent<UnityEngine.UI.Button>();
 		ItemWrapper.onClick.AddListener(() => {
 			SelectItem();
 		});
@@ -48,7 +48,7 @@ public class ItemInShop : MonoBehaviour {
 		if(Price==10)
 		{
 			PriceText.GetComponent<Text>().text="FREE";
-			BuyBtn.GetComponent<Button>().onClick.AddListener(() => {
+			BuyBtn.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => {
 				FreeItem();
 			});
 			Price=0;
@@ -56,7 +56,7 @@ public class ItemInShop : MonoBehaviour {
 		if(Price==11)
 		{
 			PriceText.GetComponent<Text>().text="FREE";
-			BuyBtn.GetComponent<Button>().onClick.AddListener(() => {
+			BuyBtn.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => {
 				FreeItemByLikeFaceBook();
 			});
 			Price=0;
@@ -64,7 +64,7 @@ public class ItemInShop : MonoBehaviour {
 		if(Price==12)
 		{
 			PriceText.GetComponent<Text>().text="FREE";
-			BuyBtn.GetComponent<Button>().onClick.AddListener(() => {
+			BuyBtn.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => {
 				BuyItem();
 			});
 			Price=0;
@@ -72,7 +72,7 @@ public class ItemInShop : MonoBehaviour {
 		else
 		{
 			PriceText.GetComponent<Text>().text=Price.ToString();
-			BuyBtn.GetComponent<Button>().onClick.AddListener(() => {
+			BuyBtn.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => {
 				BuyItem();
 			});
 		}

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum soundsGame { background, die, point, jump, touch, best, lose, coin, fire, energy, moddie, hurt, modhurt, laugh }
+
 /// <summary>
 /// Plays every game sound through this object's AudioSource. Other scripts call the static
 /// PlaySound, so exactly one instance is expected in the scene.

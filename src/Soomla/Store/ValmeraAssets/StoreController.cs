@@ -63,6 +63,7 @@ namespace Soomla.Store.ValmeraAssets
         // Use this for initialization
         void Start()
         {
+            SoomlaStore.Initialize(new ValmeraStoreAssets());
 
             options = new ShowOptions
             {

@@ -158,7 +158,7 @@ public static class Scenes {
 		mods.maxSpawnObstacle = 4;
 		mods.Obstacle = new List<GameObject> ();
 		mods.randomPositionMin = -3.5f;
-		mods.randomPositionMax = -1f;
+		mods.randomPositionMax = -3f;
 
 		GameObject ball = Box (Prefab ("Ball", "Coin"), 0.6f, 0.6f, true);
 		Body (ball, true);
@@ -228,12 +228,15 @@ public static class Scenes {
 			button.touchDownImage = new Sprite (gameOverButtons [i] + " pressed");
 		}
 
-		Make ("HUD").AddComponent<RectTransform> ().anchoredPosition = new Vector2 (0, 300);
-		Host.Find ("HUD").AddComponent<AutoHide> ();
-		Box (Make ("ObItem", null, -8, 2), 1, 1, false).AddComponent<Animator> ();
-		Host.Find ("ObItem").AddComponent<Ob> ();
-		Box (Make ("Point", null, 8, 2), 1, 1, false).AddComponent<Animator> ();
-		Host.Find ("Point").AddComponent<PointBehaviour> ();
+		GameObject hud = Make ("HUD");
+		hud.AddComponent<RectTransform> ().anchoredPosition = new Vector2 (0, 300);
+		hud.AddComponent<AutoHide> ();
+		GameObject obItem = Box (Make ("ObItem", null, -8, 2), 1, 1, false);
+		obItem.AddComponent<Animator> ();
+		obItem.AddComponent<Ob> ();
+		GameObject point = Box (Make ("Point", null, 8, 2), 1, 1, false);
+		point.AddComponent<Animator> ();
+		point.AddComponent<PointBehaviour> ();
 	}
 
 	/// <summary>A shot prefab: small ones are destroyed on a hit, big ones fly on.</summary>

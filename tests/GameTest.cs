@@ -53,20 +53,34 @@ public abstract class GameTest : IDisposable {
 		return Get<Animator> (path).values.TryGetValue (name, out object value) ? value : null;
 	}
 
+	/// <summary>Runs frames until the text is printed, for at most 20 s.</summary>
+	protected void WaitFor (string text) {
+		for (int i = 0; i < 1000 && !Output.Contains (text); i++)
+			Host.Frame ();
+		Assert.Contains (text, Output);
+	}
+
+	protected static int Clones (string name) {
+		return UnityEngine.Object.FindObjectsOfType (typeof(Transform)).Count (t => ((Transform)t).gameObject.name == name + "(Clone)");
+	}
+
+	protected static string At (Vector3 p) {
+		return string.Format (System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2}", p.x, p.y, p.z);
+	}
+
 	protected static int Count (string tag) {
 		return GameObject.FindGameObjectsWithTag (tag).Length;
 	}
 
-	/// <summary>The game scene from its menu to a run: Play, then a tap in the tutorial.</summary>
-	protected static void StartRun () {
+	/// <summary>The game scene from its menu to a run: Play, then a tap in the tutorial. With
+	/// spawners named, only those stay on ("" for none).</summary>
+	protected static void StartRun (params string[] spawners) {
 		Host.Load ("game");
-		Do ("wait 1.1", "tap Play", "wait 0.6", "tap", "wait 0.3");
+		Do ("wait 1.1");
+		if (spawners.Length > 0)
+			foreach (string spawner in new[] { "SpawnController", "SpawnMod", "SpawnCoin", "SpawnTrap", "SpawnBoss" }.Except (spawners))
+				Do ("set " + spawner + " enabled false");
+		Do ("tap Play", "wait 0.6", "tap", "wait 0.3");
 		Assert.Equal (GameStates.INGAME, Game.GetCurrentState ());
-	}
-
-	/// <summary>Only the named spawners stay on.</summary>
-	protected static void OnlySpawn (params string[] spawners) {
-		foreach (string spawner in new[] { "SpawnController", "SpawnMod", "SpawnCoin", "SpawnTrap", "SpawnBoss" }.Except (spawners))
-			Do ("set " + spawner + " enabled false");
 	}
 }

@@ -122,6 +122,7 @@ namespace UnityEngine {
 			Social.Active = null;
 			pendingScene = null;
 			quit = false;
+			time = 0;
 			Seed (0);
 		}
 

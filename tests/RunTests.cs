@@ -190,4 +190,79 @@ public class RunTests : GameTest {
 		Do ("wait 0.1");
 		Assert.Equal (50f, Game.HP);
 	}
+
+	[Fact]
+	public void BossSlidesInLaughsTeleportsFiresAndBreaksApartWhenKilled () {
+		StartRun ("SpawnBoss");
+		Do ("set GameController HP 100000", "set GameController Score 80", "wait 0.1");
+		Assert.True (Find ("Boss").activeSelf);
+		Assert.True (Find ("BossHPDisplay").activeSelf);
+		Assert.Equal (1, Clones ("BossSign"));
+		WaitFor ("sound: laugh");
+		Assert.Equal (6.43f, Find ("Boss").transform.position.x, 2);
+		Do ("wait 2.3");
+		Assert.Equal (1, Clones ("BossMoveEffect"));
+		Do ("wait 2.6");
+		Assert.Equal (1, Clones ("BossSkill"));
+		for (int i = 0; i < 40 && Clones ("HPHeartBig") < 2; i++)
+			Do ("set Boss position 6,-3,0", "call Player Fire", "wait 0.32");
+		Assert.Equal (2, Clones ("HPHeartBig"));
+		Assert.Equal (true, Anim ("Boss", "isDie"));
+		Assert.False (Get<Rigidbody2D> ("Boss/Group/Part0").isKinematic);
+		Do ("wait 5");
+		Assert.False (Find ("Boss").activeSelf);
+		Assert.True (Get<Rigidbody2D> ("Boss/Group/Part0").isKinematic);
+	}
+
+	[Fact]
+	public void BossTakesTenFromSmallShotsAndSeventeenFromBigOnesAndItsShotCostsTen () {
+		StartRun ("");
+		Do ("set GameController Score 80", "wait 7.3");
+		Do ("call Player EnergyCollectSkill", "wait 2.05", "set Boss position 6,-3,0", "call Player Fire", "wait 0.8");
+		Assert.Contains ("Boss HP83", Output);
+		Do ("set Boss position 6,-3,0", "call Player Fire", "wait 0.8");
+		Do ("call Player EnergyCollectSkill", "wait 2.05", "set Boss position 6,-3,0", "call Player Fire", "wait 0.8");
+		Assert.Contains ("Boss HP56", Output);
+		Do ("set Boss position 0,-3.5,0", "call Boss BossFire", "wait 0.8");
+		Assert.Equal (90f, Game.HP);
+	}
+
+	[Fact]
+	public void DeathWithGoldOffersALifeWhoseReviveLandsOnATeleport () {
+		PlayerPrefs.SetInt ("Gold", 150);
+		StartRun ("");
+		Do ("set GameController HP 0", "wait 0.1");
+		Assert.True (Get<PlayerBehaviour> ("Player").isDead);
+		Assert.True (Find ("BuyLifeBox").activeSelf);
+		Assert.Equal ("3", Get<UnityEngine.UI.Text> ("BuyLifeBox/Box/CountDown").text);
+		Do ("call Player BuyLife");
+		Assert.Equal (50, PlayerPrefs.GetInt ("Gold"));
+		Assert.Equal (Game.HPMax, Game.HP);
+		Assert.False (Find ("BuyLifeBox").activeSelf);
+		Do ("wait 4");
+		Assert.False (Get<PlayerBehaviour> ("Player").isDead);
+		Assert.Equal (1, Clones ("ReviveTelePort"));
+		Assert.True (Find ("Player").transform.position.y > 4);
+		Assert.Equal (GameStates.INGAME, Game.GetCurrentState ());
+	}
+
+	[Fact]
+	public void WithoutGoldOrWhenTheOfferIsRefusedOrRunsOutTheRunEndsKeepingTheBestScore () {
+		StartRun ("");
+		Do ("set GameController Score 9", "set GameController HP 0", "wait 0.1");
+		Assert.Equal (GameStates.GAMEOVER, Game.GetCurrentState ());
+		Assert.False (Find ("BuyLifeBox").activeSelf);
+		Assert.Equal (9, PlayerPrefs.GetInt ("Score"));
+		PlayerPrefs.SetInt ("Gold", 150);
+		StartRun ("");
+		Do ("set GameController Score 4", "set GameController HP 0", "wait 0.1", "call Player CloseLifeBox");
+		Assert.Equal (GameStates.GAMEOVER, Game.GetCurrentState ());
+		Assert.Equal (9, PlayerPrefs.GetInt ("Score"));
+		StartRun ("");
+		Do ("set GameController HP 0", "wait 2.9");
+		Assert.Equal (GameStates.INGAME, Game.GetCurrentState ());
+		Do ("wait 0.3");
+		Assert.Equal (GameStates.GAMEOVER, Game.GetCurrentState ());
+		Assert.Equal (150, PlayerPrefs.GetInt ("Gold"));
+	}
 }

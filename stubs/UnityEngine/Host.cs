@@ -107,11 +107,8 @@ namespace UnityEngine {
 				Input.keysUp.Add (key);
 		}
 
-		public static void Seed (int seed) {
-			Random.generator = new System.Random (seed);
-		}
-
-		/// <summary>Unloads the scene and clears prefs, time, input, volume and sign-in.</summary>
+		/// <summary>Unloads the scene and clears prefs, time, input, volume and sign-in, and seeds
+		/// Random.</summary>
 		public static void Reset () {
 			Unload ();
 			PlayerPrefs.prefs.Clear ();
@@ -123,7 +120,7 @@ namespace UnityEngine {
 			pendingScene = null;
 			quit = false;
 			time = 0;
-			Seed (0);
+			Random.generator = new System.Random (0);
 		}
 
 		/// <summary>The scene object whose hierarchy path ends with this path.</summary>

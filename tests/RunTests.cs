@@ -37,8 +37,8 @@ public class RunTests : GameTest {
 	}
 
 	[Fact]
-	public void JumpsAreTwoPerLandingAndTheFastDropOnlyFollowsTheFirst () {
-		StartRun ();
+	public void JumpsAreTwoPerLandingAChimneyTopIsALandingAndTheFastDropOnlyFollowsTheFirst () {
+		StartRun ("SpawnController");
 		Do ("call Player FlyUp", "wait 0.2", "call Player DropDown");
 		Assert.Equal (-4.4f, Body.velocity.y, 3);
 		Do ("call Player FlyUp", "wait 0.1", "call Player DropDown");
@@ -46,7 +46,7 @@ public class RunTests : GameTest {
 		Assert.True (rising > 0);
 		Do ("call Player FlyUp");
 		Assert.Equal (rising, Body.velocity.y);
-		Do ("wait 3", "call Player FlyUp");
+		Do ("set TopTrigger position " + At (Find ("Player").transform.position), "wait 0.02", "call Player FlyUp");
 		Assert.Equal (18.6f, Body.velocity.y, 3);
 	}
 

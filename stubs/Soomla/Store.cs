@@ -117,7 +117,7 @@ namespace Soomla.Store {
 			VirtualCurrencyPack pack = Item (itemId) as VirtualCurrencyPack;
 			PurchaseWithMarket market = pack == null ? null : pack.PurchaseType as PurchaseWithMarket;
 			if (market == null)
-				throw new ArgumentException (itemId + " is not sold through the market");
+				throw new ArgumentException (itemId + " is not a currency pack sold through the market");
 			Debug.Log ("market: " + market.ProductId + (Market.Pays ? " paid" : " unpaid"));
 			if (Market.Pays)
 				GiveItem (pack.CurrencyItemId, pack.CurrencyAmount);

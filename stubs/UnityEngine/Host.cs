@@ -245,11 +245,8 @@ namespace UnityEngine {
 			behaviours.RemoveAll (b => b.gameObject == go);
 		}
 
-		internal static void StartCoroutine (MonoBehaviour owner, IEnumerator routine) {
-			Step (owner, routine);
-		}
-
-		static void Step (MonoBehaviour owner, IEnumerator routine) {
+		/// <summary>Runs a coroutine to its next yield and schedules the step after it.</summary>
+		internal static void Step (MonoBehaviour owner, IEnumerator routine) {
 			try {
 				if (!routine.MoveNext ())
 					return;

@@ -143,7 +143,7 @@ namespace UnityEngine {
 		}
 
 		public void StartCoroutine (IEnumerator routine) {
-			Host.StartCoroutine (this, routine);
+			Host.Step (this, routine);
 		}
 
 		public void StopCoroutine (IEnumerator routine) {

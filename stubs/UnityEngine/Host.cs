@@ -286,10 +286,13 @@ namespace UnityEngine {
 		/// and the trigger contacts that end.</summary>
 		static void Physics () {
 			List<Collider2D> colliders = new List<Collider2D> ();
+			HashSet<GameObject> bodies = new HashSet<GameObject> ();
 			foreach (GameObject go in objects.ToArray ()) {
 				if (!Live (go))
 					continue;
 				Rigidbody2D body = go.GetComponent<Rigidbody2D> ();
+				if (body != null)
+					bodies.Add (go);
 				if (body != null && !body.isKinematic) {
 					body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
 					go.transform.position += new Vector3 (body.velocity.x, body.velocity.y, 0) * Time.deltaTime;
@@ -302,7 +305,7 @@ namespace UnityEngine {
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider2D a = colliders [i], b = colliders [j];
-					if (a.gameObject == b.gameObject || a.gameObject.GetComponent<Rigidbody2D> () == null && b.gameObject.GetComponent<Rigidbody2D> () == null || !a.Touches (b))
+					if (a.gameObject == b.gameObject || !bodies.Contains (a.gameObject) && !bodies.Contains (b.gameObject) || !a.Touches (b))
 						continue;
 					touching.Add ((a, b));
 					if (!a.isTrigger && !b.isTrigger) {

@@ -86,7 +86,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void PauseButtonPausesAndResumesAndARelaseOffItOnlyRestoresTheSprite () {
+	public void PauseButtonPausesAndResumesAndAReleaseOffItOnlyRestoresTheSprite () {
 		StartRun ();
 		Do ("wait 1.1", "tap Pause");
 		Assert.Equal (0, Time.timeScale);

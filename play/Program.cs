@@ -127,9 +127,16 @@ public static class Program {
 		if (go == null) {
 			GameController game = UnityEngine.Object.FindObjectOfType (typeof(GameController)) as GameController;
 			Console.WriteLine ("scene " + Application.loadedLevelName + (game ? " state " + game.GetCurrentState () + " Score " + game.Score + " HP " + game.HP + "/" + game.HPMax : "") + " Gold " + PlayerPrefs.GetInt ("Gold") + " timeScale " + Time.timeScale);
+			if (Camera.main)
+				Console.WriteLine ("camera position " + Camera.main.transform.position + " size " + Camera.main.orthographicSize + " background " + Camera.main.backgroundColor);
 			return;
 		}
 		string shown = go.name + " active " + go.activeSelf + " position " + go.transform.position;
+		if (go.GetComponent<RectTransform> () != null)
+			shown += " anchored " + go.GetComponent<RectTransform> ().anchoredPosition;
+		Vector3 scale = go.transform.localScale;
+		if (scale.x != 1 || scale.y != 1 || scale.z != 1)
+			shown += " scale " + scale;
 		if (go.GetComponent<Text> () != null)
 			shown += " text \"" + go.GetComponent<Text> ().text + "\"";
 		if (go.GetComponent<SpriteRenderer> () != null)

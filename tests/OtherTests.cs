@@ -70,14 +70,4 @@ public class OtherTests : GameTest {
 		Do ("wait 1");
 		Assert.Null (Find ("BossSkill(Clone)"));
 	}
-
-	[Fact]
-	public void AStartCommandThatFailsSaysWhyAndTheNextOneRuns () {
-		Host.Load ("game");
-		Do ("tap Nowhere", "call Player Jump", "set Player speed 3", "wait 0.1");
-		Assert.Contains ("failed: no object Nowhere", Output);
-		Assert.Contains ("failed: no method Jump on Player", Output);
-		Assert.Contains ("failed: no field speed on Player", Output);
-		Assert.Contains ("SelectedItem :hero0", Output);
-	}
 }

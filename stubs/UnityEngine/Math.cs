@@ -16,6 +16,10 @@ namespace UnityEngine {
 		public static implicit operator Vector2 (Vector3 v) {
 			return new Vector2 (v.x, v.y);
 		}
+
+		public override string ToString () {
+			return string.Format ("({0:0.##}, {1:0.##})", x, y);
+		}
 	}
 
 	public struct Vector3 {

@@ -226,6 +226,8 @@ public static class Scenes {
 			CallMethod button = Tap<CallMethod> (gameOverButtons [i], game.GAMEOVER, -6 + 3 * (i % 5), i < 5 ? -1 : -3);
 			button.methodNameFromConsole = gameOverButtons [i];
 			button.touchDownImage = new Sprite (gameOverButtons [i] + " pressed");
+			button.methodLink = "market://details?id=com.dorvevio.na";
+			button.methodShareText = "https://play.google.com/store/apps/details?id=com.dorvevio.na";
 		}
 
 		GameObject hud = Make ("HUD");

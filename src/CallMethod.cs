@@ -150,7 +150,7 @@ public class CallMethod : MonoBehaviour
 
     void Link()
     {
-        Application.OpenURL("market://details?id=com.dorvevio.na");
+        Application.OpenURL(methodLink);
     }
 
     void Retry()
@@ -166,7 +166,7 @@ public class CallMethod : MonoBehaviour
 
     void Share()
     {
-        ShareBunch.GetInstance().ShareText("https://play.google.com/store/apps/details?id=com.dorvevio.na");
+        ShareBunch.GetInstance().ShareText(methodShareText);
         if (GoogleAnalytics.instance)
         {
             GoogleAnalytics.instance.LogScreen("Share Button click");

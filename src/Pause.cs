@@ -66,7 +66,8 @@ public class Pause : MonoBehaviour {
 			}else
 			{
 				// Release off the button restores the sprite matching the current state without
-				// toggling.
+				// toggling; a pause made by the press still counts as paused.
+				isPause=(Time.timeScale==0);
 				if(isPause==true)
 				{
 					gameObject.GetComponent<SpriteRenderer>().sprite=defaultResumeImage;

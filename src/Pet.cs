@@ -13,6 +13,7 @@ public class Pet : MonoBehaviour {
 	float BottomLimit=0.21f;
 	float LeftLimit=-8.3f;
 	private bool hasFood;
+	private bool isWandering;
 	// Use this for initialization
 	void Start () {
 		dieuKhienAnimation=gameObject.GetComponent<Animator>();
@@ -22,9 +23,9 @@ public class Pet : MonoBehaviour {
 	void Update () {
 		if(Application.loadedLevelName=="pet"){
 			countTimeMoveNewPosition+=Time.deltaTime;
-			// A new coroutine starts every frame while there is no food, and each one restarts
-			// itself after two seconds, so their number keeps growing.
-			if(!hasFood){
+			// One coroutine starts while there is no food, and it restarts itself after two seconds.
+			if(!hasFood && !isWandering){
+				isWandering=true;
 				StartCoroutine(StartRongChoi());}
 		}
 			
@@ -33,11 +34,13 @@ public class Pet : MonoBehaviour {
 	IEnumerator StartRongChoi()
 	{
 		AnimWalk();
-		// Each step picks a fresh random target and moves only 0.2 units per second toward it, so
-		// the motion looks like jitter.
-		transform.position=Vector3.MoveTowards(transform.position, new Vector3(Random.Range(LeftLimit, RightLimit), Random.Range(TopLimit, BottomLimit), gameObject.transform.position.z), Time.deltaTime*0.2f);
-		
-		yield return new WaitForSeconds(1f);
+		// Each step picks a fresh random target and walks toward it at 0.2 units per second for
+		// one second.
+		Vector3 target=new Vector3(Random.Range(LeftLimit, RightLimit), Random.Range(TopLimit, BottomLimit), gameObject.transform.position.z);
+		for(float walked=0f; walked<1f; walked+=Time.deltaTime){
+			transform.position=Vector3.MoveTowards(transform.position, target, Time.deltaTime*0.2f);
+			yield return null;
+		}
 		AnimIdle();
 		
 		yield return new WaitForSeconds(1f);

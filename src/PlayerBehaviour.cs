@@ -88,10 +88,9 @@ public class PlayerBehaviour : MonoBehaviour {
 		StartFlyForce = FlyForce;
 		StartScale = transform.localScale;
 		
-		// Every tagged character is switched on first because FindGameObjectsWithTag returns
-		// active objects only; ChooseCharacter then searches the same tag and must see all of
-		// them.
-		character = GameObject.FindGameObjectsWithTag ("Character");
+		// Every character under the hero, inactive ones included, is switched on first because
+		// ChooseCharacter searches with FindGameObjectsWithTag, which returns active objects only.
+		character = Array.ConvertAll (GetComponentsInChildren<ItemInGame> (true), item => item.gameObject);
 		for (int i = 0; i < character.Length; i++) {
 			if (character [i].activeSelf == false) {
 				character [i].SetActive (true);

@@ -75,6 +75,7 @@ public class SpawnBoss : MonoBehaviour
 				// A fresh copy of a random prefab replaces the inactive pool entry. With one slot,
 				// no boss appears while the previous one is still active.
 				go = Instantiate(ObstaclePrefabList[y]) as GameObject;
+				Destroy(Obstacle[i]);
 				Obstacle.RemoveAt(i);
 				Obstacle.Add(go);
 				break;

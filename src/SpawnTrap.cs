@@ -91,9 +91,8 @@ public class SpawnTrap : MonoBehaviour
 
         int x = Random.Range(0, 2);
 
-        // Slot 0 is never considered, so maxSpawnObstacle must be at least 2 for any trap to
-        // appear. With no break, the highest inactive slot wins.
-        for (int i = 1; i < maxSpawnObstacle; i++)
+        // With no break, the highest inactive slot wins.
+        for (int i = 0; i < maxSpawnObstacle; i++)
         {
             if (!Obstacle[i].activeSelf)
             {
@@ -130,8 +129,6 @@ public class SpawnTrap : MonoBehaviour
 	void SpawnWarning()
 	{
 		GameObject go = null;
-		
-		go = Warning;
 
 		// The pooled warning is positioned and shown again only once it has gone inactive.
 		if (!tempObstacleWarning.activeSelf) 

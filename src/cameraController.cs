@@ -111,13 +111,13 @@ public class CameraController : MonoBehaviour
             }
             else if (!canChangeColor && isRunning)
             {
-                StopCoroutine(ColorTransition());
+                StopAllCoroutines();
                 isRunning = false;
             }
 
             // The loop below completes within this frame, so the background goes straight to
             // colorList[nextColorIndex]. In order mode that is index 1.
-            if (gameController.GetCurrentState() == GameStates.TUTORIAL)
+            if (gameController.GetCurrentState() == GameStates.TUTORIAL && colorList.Count > 1)
             {
                 nextColorIndex = 0;
                 float delta = 0f;
@@ -138,7 +138,7 @@ public class CameraController : MonoBehaviour
                     }
                 }
 
-                while (delta < 1f)
+                while (delta < 1f && Time.deltaTime > 0f)
                 {
                     delta += Time.deltaTime / transitionTime;
                     GetComponent<Camera>().backgroundColor = Color.Lerp(colorList[colorIndex], colorList[nextColorIndex], delta);

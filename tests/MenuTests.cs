@@ -69,6 +69,9 @@ public class MenuTests : GameTest {
 		Assert.Contains ("open: market://details?id=com.dorvevio.na\n", Output);
 		Assert.Contains ("open: https://www.facebook.com/dorvevio", Output);
 		Assert.True (Find ("MessageBox").activeSelf);
+		Do ("set GAMEOVER/Link methodLink market://details?id=other", "tap GAMEOVER/Link", "set GAMEOVER/Share methodShareText other", "tap GAMEOVER/Share");
+		Assert.Contains ("open: market://details?id=other", Output);
+		Assert.Contains ("share: other", Output);
 		Do ("set GAMEOVER/Link methodNameFromConsole Link/Retry", "tap GAMEOVER/Link");
 		Assert.Contains ("Console doesn't support that", Output);
 		Do ("tap GAMEOVER/Retry");
@@ -97,6 +100,11 @@ public class MenuTests : GameTest {
 		Do ("tap Pause");
 		Assert.Equal (1, Time.timeScale);
 		Assert.Equal ("pause", Get<SpriteRenderer> ("Pause").sprite.name);
+		Do ("down Pause", "up");
+		Assert.Equal (0, Time.timeScale);
+		Assert.Equal ("resume", Get<SpriteRenderer> ("Pause").sprite.name);
+		Do ("tap Pause");
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
@@ -129,6 +137,10 @@ public class MenuTests : GameTest {
 		Assert.Equal (camera.colorList [2], Get<Camera> ("Main Camera").backgroundColor);
 		Do ("set GameController HP 0", "wait 0.04");
 		Assert.NotEqual (-10f, Find ("Main Camera").transform.position.z);
+		Do ("wait 1.2", "tap GAMEOVER/Retry", "wait 0.6", "tap", "wait 0.3", "set GameController HP 100000", "wait 1");
+		Color again = Get<Camera> ("Main Camera").backgroundColor;
+		Do ("wait 8");
+		Assert.Equal (again, Get<Camera> ("Main Camera").backgroundColor);
 	}
 
 	[Fact]

@@ -37,8 +37,11 @@ public class OtherTests : GameTest {
 		Assert.Equal ("pet", Application.loadedLevelName);
 		Vector3 start = Find ("Pet").transform.position;
 		Do ("wait 0.5");
-		Assert.NotEqual (start, Find ("Pet").transform.position);
+		Vector3 walked = Find ("Pet").transform.position - start;
+		Assert.Equal (0.01f, walked.x * walked.x + walked.y * walked.y, 3);
 		Assert.Equal (true, Anim ("Pet", "isWalk"));
+		Do ("wait 0.7");
+		Assert.Equal (true, Anim ("Pet", "isIdle"));
 		Do ("tap", "tap");
 		Assert.Single (System.Text.RegularExpressions.Regex.Matches (Output, "Attack Monster"));
 		Assert.Equal ("trigger", Anim ("StupidTrex", "isHurt"));

@@ -12,7 +12,9 @@ public class RunTests : GameTest {
 		Do ("wait 0.1");
 		Assert.Equal ("hero0", PlayerPrefs.GetString ("SelectedItem"));
 		PlayerPrefs.SetString ("SelectedItem", "hero2");
-		StartRun ();
+		Host.Load ("game");
+		Find ("Player/hero2").SetActive (false);
+		Do ("wait 1.1", "tap Play", "wait 0.6", "tap", "wait 0.3");
 		Assert.True (Find ("Player/hero2").activeSelf);
 		Assert.False (Find ("Player/hero0").activeSelf);
 		Assert.Equal (120f, Game.HPMax);

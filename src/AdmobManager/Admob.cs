@@ -23,6 +23,11 @@ namespace AdmobManager
             rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
         }
 
+        void OnDestroy()
+        {
+            rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        }
+
         // Update is called once per frame
         void Update()
         {
@@ -49,7 +54,11 @@ namespace AdmobManager
 			string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
 
-            // Initialize an InterstitialAd.
+            // Initialize an InterstitialAd, after releasing the one an earlier Start made.
+            if (interstitial != null)
+            {
+                interstitial.Destroy();
+            }
             interstitial = new InterstitialAd(adUnitId);
             // Create an empty ad request.
             AdRequest request = new AdRequest.Builder().Build();

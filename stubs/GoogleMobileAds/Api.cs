@@ -1,5 +1,5 @@
-// Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): no network; loading or showing an
-// ad prints one line. The Common namespace is named by the scripts and is empty here.
+// Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): no network; loading, showing or
+// destroying an ad prints one line. The Common namespace is named by the scripts and is empty here.
 using System;
 using UnityEngine;
 
@@ -30,6 +30,10 @@ namespace GoogleMobileAds.Api {
 
 		public void LoadAd (AdRequest request) {
 			Debug.Log ("ad: interstitial " + adUnitId + " loaded");
+		}
+
+		public void Destroy () {
+			Debug.Log ("ad: interstitial " + adUnitId + " destroyed");
 		}
 	}
 

@@ -126,6 +126,15 @@ namespace UnityEngine {
 			return gameObject.GetComponent<T> ();
 		}
 
+		public T[] GetComponentsInChildren<T> (bool includeInactive) {
+			List<T> found = new List<T> ();
+			if (includeInactive || gameObject.ActiveInHierarchy)
+				found.AddRange (gameObject.GetComponents<T> ());
+			foreach (Transform child in transform)
+				found.AddRange (child.GetComponentsInChildren<T> (includeInactive));
+			return found.ToArray ();
+		}
+
 		internal virtual Component Clone () {
 			return (Component)MemberwiseClone ();
 		}
@@ -148,6 +157,10 @@ namespace UnityEngine {
 
 		public void StopCoroutine (IEnumerator routine) {
 			Host.timers.RemoveAll (t => t.routine == routine);
+		}
+
+		public void StopAllCoroutines () {
+			Host.timers.RemoveAll (t => t.owner == this && t.routine != null);
 		}
 
 		public void Invoke (string methodName, float time) {

@@ -149,9 +149,8 @@ namespace Soomla.Store.ValmeraAssets
                             GoogleAnalytics.instance.LogScreen("bought 12.000 Gems");
                         }
                     }
-                    // Written after Save above, so the new total reaches disk only on a later
-                    // Save.
                     PlayerPrefs.SetInt("Gold", PlayerGold);
+                    PlayerPrefs.Save();
                 }
             }
 

@@ -189,7 +189,7 @@ namespace UnityEngine {
 					else {
 						if (b.enabled)
 							Call (b, "OnDisable");
-						timers.RemoveAll (t => t.owner == b && t.routine != null);
+						b.StopAllCoroutines ();
 					}
 				}
 			foreach (Transform child in go.transform)

@@ -1,6 +1,4 @@
 using UnityEngine;
-using System;
-using System.Collections.Generic;
 
 /// <summary>
 /// A generic tap button. Releasing over its collider runs the action named in
@@ -105,7 +103,6 @@ public class CallMethod : MonoBehaviour
     }// end update
 
     //List method call
-    static Dictionary<String, int> mq;
     public void ConsoleCallMethod(string methodNameFromConsole)
     {
         switch (methodNameFromConsole)

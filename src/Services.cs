@@ -8,7 +8,6 @@ public class Services : MonoBehaviour
 {
 	private string leaderboard = "YOUR_LEADERBOARD_ID";
 	
-		static System.Action<bool> mw;
 	// Use this for initialization
 	void Awake ()
 	{

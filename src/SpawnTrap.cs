@@ -128,19 +128,12 @@ public class SpawnTrap : MonoBehaviour
 
 	void SpawnWarning()
 	{
-		GameObject go = null;
-
 		// The pooled warning is positioned and shown again only once it has gone inactive.
 		if (!tempObstacleWarning.activeSelf) 
 		{
-			go=tempObstacleWarning;
-		}
-	
-		if (go != null)
-		{
-			go.transform.position = new Vector3(transform.position.x, Random.Range(randomPositionMin, randomPositionMax), transform.position.z);
+			tempObstacleWarning.transform.position = new Vector3(transform.position.x, Random.Range(randomPositionMin, randomPositionMax), transform.position.z);
 			
-			go.SetActive(true);
+			tempObstacleWarning.SetActive(true);
 		}
 	}
 }

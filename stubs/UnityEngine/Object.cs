@@ -62,7 +62,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return ownTransform; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 
 		internal bool ActiveInHierarchy {

@@ -86,10 +86,10 @@ namespace Soomla.Store.ValmeraAssets
             }
             // GameObject.Find only sees active objects, so these boxes must be active when the
             // scene loads; CloseBox then hides them.
-            MessageBox = GameObject.Find("MessageBox").gameObject;
-            ExitGameBox = GameObject.Find("ExitGameBox").gameObject;
-            BuyBox = GameObject.Find("BuyBox").gameObject;
-            LikeBox = GameObject.Find("LikeBox").gameObject;
+            MessageBox = GameObject.Find("MessageBox");
+            ExitGameBox = GameObject.Find("ExitGameBox");
+            BuyBox = GameObject.Find("BuyBox");
+            LikeBox = GameObject.Find("LikeBox");
             BigGoldPackPriceText.text = "$4.88";
             RateBox = GameObject.Find("DownloadAppBox");
             Debug.Log(RateBox);
@@ -114,7 +114,7 @@ namespace Soomla.Store.ValmeraAssets
                 StoreGold = StoreInventory.GetItemBalance(ValmeraStoreAssets.GOLD_CURRENCY.ItemId);
                 // Credits one pack per detected rise, however large the rise is; for example 0 to
                 // 24000 from two purchases within one poll still adds only one pack.
-                if ((StoreGold) > (StoreOriGold))
+                if (StoreGold > StoreOriGold)
                 {               
                     // Moving the baseline first keeps the same rise from being credited on a later
                     // poll.
